@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PausePanel : BaseUI {
+
+  void Start() { }
+
+  // Update is called once per frame
+  void Update() { }
+}
