@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace GallaVex.BattleTrain
+{
+    public class ColorSliderHue : MonoBehaviour
+    {
+    }
+}

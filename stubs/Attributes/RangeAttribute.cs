@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: an inspector attribute, with no effect here.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class RangeAttribute : Attribute
+    {
+        public RangeAttribute(float min, float max) { }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine: each message is one line on standard output.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) { Console.WriteLine(message); }
+
+        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+    }
+}

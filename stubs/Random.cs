@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: random numbers.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static readonly System.Random random = new System.Random();
+
+        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+
+        // The upper bound is excluded, as in Unity.
+        public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+    }
+}
