@@ -48,6 +48,12 @@ public class Animal_Selection_Handler : MonoBehaviour {
 	}
     public  void Click_Animal(int animal_no)
     {  
+        pre_level_Cliked = current_level_Cliked;
+        current_level_Cliked = animal_no;
+        animal_name.text = ref_Animals_Details[animal_no].ref_animal_name;
+        animal_Image.sprite = ref_Animals_Details[animal_no].ref_animal_sprite;
+        Check_Lock(animal_no);
+        click_Effect();
     }
     void Check_Lock(int levelno)
     {

@@ -115,6 +115,7 @@ public class GamePlayCanvasPanel : MonoBehaviour {
         MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 
         ref_gameStatusPanel[1].SetActive(true);
+        Singleton<Game_Controller>.Instance.unlockNextLevel();
 
         Time.timeScale = 0;
 

@@ -35,7 +35,7 @@ public class Weapons_Screen : MonoBehaviour {
     yield return new WaitForSeconds(0.1f);
     int w_price = ref_Weapons_Meta[gunClick].Weapon_Price;
     int key = ref_Weapons_Meta[gunClick].Weapon_Id;
-    bool validPurchase = false;
+    bool validPurchase = Game_Controller.Instance.ref_Store_Inventory.isValidPurchase(w_price);
     if (validPurchase && Get_Weapons() < key)
     {
       Game_Controller.Instance.ref_Store_Inventory.Consume_Total_Gold(w_price);

@@ -45,6 +45,7 @@ public class loadingScene : MonoBehaviour {
           a = 6;
           break;
       }
+      BG_Image.sprite = Bg_Sprites[a];
     }
   }
   private void startnextScene() {

@@ -55,6 +55,7 @@ namespace UnityEngine
 
         static void Frame()
         {
+            EndOfFrame();
             frameCount++;
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
@@ -76,8 +77,6 @@ namespace UnityEngine
                 if (r.routine != null) Step(r);
                 else Send(r.owner, r.method);
             }
-            foreach (var o in toDestroy.ToArray()) o.DestroyNow();
-            toDestroy.Clear();
             foreach (var load in loads.ToArray())
             {
                 load.progress = Mathf.Clamp(load.progress + 0.25f, 0f, 1f);
@@ -87,6 +86,15 @@ namespace UnityEngine
                     pendingScene = load.sceneName;
                 }
             }
+            EndOfFrame();
+        }
+
+        // Destroys and scene loads asked for since the last frame ended (by the frame, or by the
+        // host between frames, as a click comes within a frame in the engine).
+        static void EndOfFrame()
+        {
+            foreach (var o in toDestroy.ToArray()) o.DestroyNow();
+            toDestroy.Clear();
             if (pendingScene != null)
             {
                 string next = pendingScene;
