@@ -64,7 +64,7 @@ public class Game_Controller : Singleton<Game_Controller>
 
     private void unlockNextMission()
     {
-        int availableMission = PlayerPrefs.GetInt("UnlockedMissions");
+        int availableMission = PlayerPrefs.GetInt("UnlockedMissions", 1);
         availableMission += 1;
         if (availableMission >= ref_Mission_SelectionUI.ref_total_missions.Length)
         {
