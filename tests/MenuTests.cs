@@ -60,6 +60,24 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void Button_and_game_complete_sounds_play_only_while_sound_is_on()
+    {
+        Menu();
+        var sound = Find<Sound_Controller>();
+        sound.playGameComplete();
+        Assert.True(sound.ref_AudioSourceSFX.isPlaying);
+        Assert.Equal("game_complete", sound.ref_AudioSourceSFX.clip.name);
+        sound.ref_AudioSourceSFX.Stop();
+        Find<Constants>()._Set_Sound_Status(5);
+        Assert.Equal(1, Pref("SoundValue"));
+        sound._BtnSound();
+        Assert.False(sound.ref_AudioSourceSFX.isPlaying);
+        Find<Constants>()._Set_Sound_Status(0);
+        Assert.Equal("button", sound.ref_AudioSourceSFX.clip.name);
+        Assert.True(sound.ref_AudioSourceSFX.isPlaying);
+    }
+
+    [Fact]
     public void Top_bar_shows_gold_and_opens_store_reward_and_exit()
     {
         Menu();
