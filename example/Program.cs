@@ -49,7 +49,7 @@ public static class Program
                 Engine.Run(float.Parse(words[1]));
                 break;
             case "click":
-                var clicked = Find(words[1]);
+                var clicked = Find(string.Join(" ", words.Skip(1)));
                 Engine.SetMouse(Camera.main.WorldToScreenPoint(clicked.transform.position));
                 clicked.transform.SendMessage("OnMouseDown");
                 break;
@@ -60,7 +60,7 @@ public static class Program
                 Show();
                 break;
             case "inspect":
-                foreach (var component in Find(words[1]).transform.GetComponents<Component>()) Inspect(component);
+                foreach (var component in Find(string.Join(" ", words.Skip(1))).transform.GetComponents<Component>()) Inspect(component);
                 break;
             default:
                 Call(words[0], words.Length > 1 ? string.Join(" ", words.Skip(1)) : null);

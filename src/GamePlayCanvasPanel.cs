@@ -116,6 +116,7 @@ public class GamePlayCanvasPanel : MonoBehaviour {
 
         ref_gameStatusPanel[1].SetActive(true);
         Singleton<Game_Controller>.Instance.unlockNextLevel();
+        GameCompleteVoiceOver();
 
         Time.timeScale = 0;
 

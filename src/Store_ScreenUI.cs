@@ -67,6 +67,7 @@ public class Store_ScreenUI : MonoBehaviour {
     }
     else
     {
+      congrats_Dialouge_Btns.SetActive(false);
       not_Enough_Cash_Dialouge_Btns.SetActive(true);
     }
     IsPurchaseSuccessDialouge.SetActive(status);

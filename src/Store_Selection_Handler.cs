@@ -250,8 +250,8 @@ public class Store_Selection_Handler : MonoBehaviour {
                 Buy_Objects.SetActive(false);
                 break;
             case "Medikit":
-                // The medikits tab whitens both tracked highlights and grays icon 0, while
-                // current_medikit keeps its old value.
+                // The medikits tab selects medikit 0 for Buy_Click, whitens both tracked highlights
+                // and grays icon 0, while current_medikit keeps its old value.
                 isweaponactive = false;
                 Buy_Objects.SetActive(true);
                 Continue_Btn.SetActive(false);
@@ -260,6 +260,7 @@ public class Store_Selection_Handler : MonoBehaviour {
                 Object_Image.sprite = ref_Medikit_Details[0].ref_medikit_sprite;
                 Object_Image.SetNativeSize();
                 object_price.text = ref_Medikit_Details[0].ref_medikit_price.ToString();
+                temp_medikit_no = ref_Medikit_Details[0].ref_medikit_id;
 
                 ref_Medikit_Details[previous_medikit].ref_medikit_image.color = Color.white;
                 ref_Medikit_Details[current_medikit].ref_medikit_image.color = Color.white;

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using GallaVex.BattleTrain;
 using UnityEngine;
@@ -93,6 +95,7 @@ public class GameplayTests : GameTest
         Assert.True(Active("CompletePanel"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(3, Pref("Mission1Levels"));
+        Assert.Equal("game_complete", Find<Sound_Controller>().ref_AudioSourceSFX.clip.name);
     }
 
     [Fact]
@@ -141,6 +144,12 @@ public class GameplayTests : GameTest
         Assert.False(wagon.GetComponent<Animator>().GetBool("onOff"));
         Click(Wagons()[2]);
         Assert.False(Wagons()[2].GetComponent<Animator>().GetBool("onOff"));
+        string prefs = Path.GetTempFileName();
+        Console.SetIn(new StringReader("SceneManager.LoadScene Mission1\nCenturionController.cameraShake\ninspect Main Camera\nquit\n"));
+        string output = Log(() => Program.Main(new[] { prefs }));
+        File.Delete(prefs);
+        Assert.Contains("CameraShake", output);
+        Assert.DoesNotContain("position = " + rest, output);
     }
 
     [Fact]

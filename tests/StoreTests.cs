@@ -65,6 +65,9 @@ public class StoreTests : GameTest
         store.BasicButtonClicked("Cancel");
         Run();
         Assert.False(Active("PurchaseDialog") || Constants.isDialougeScreen);
+        store.SubItemClicked(1);
+        Run();
+        Assert.True(Active("NotEnoughCashButtons") && !Active("CongratsButtons"));
         store.BasicButtonClicked("Video");
         Run();
         Assert.True(Active("StoreVideoDialog"));
@@ -123,6 +126,12 @@ public class StoreTests : GameTest
         Assert.Equal(Color.gray, Tint("MedikitIcon2"));
         Assert.Equal(Color.white, Tint("MedikitIcon1"));
         Find<Store_Inventroy>().Set_Total_Gold(1000);
+        selection.Clicks_Handler("Weapon");
+        selection.Clicks_Handler("Medikit");
+        selection.Buy_Click();
+        Run();
+        Assert.Equal(0, Pref("Weapons_2"));
+        selection.click_Medikit(2);
         selection.Buy_Click();
         Run();
         Assert.Equal(1, Pref("Weapons_2"));
