@@ -202,7 +202,7 @@ public class Store_Inventroy : MonoBehaviour {
 
   public bool Consume_Madikit() {
     int value = Get_Madikit() - 1;
-    if (value > 0)
+    if (value >= 0)
     {
       PlayerPrefs.SetInt("Madikit", value);
       return true;

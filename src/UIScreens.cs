@@ -34,6 +34,10 @@ public class UIScreens : MonoBehaviour {
   }
 
   public void BackPressed() {
+    if (screenList.Count == 0)
+    {
+      return;
+    }
     int listElement = screenList.Count - 1;
     if (listElement <= 0)
     {

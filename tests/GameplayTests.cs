@@ -46,6 +46,13 @@ public class GameplayTests : GameTest
         Assert.Equal(0.25f, walker.progress);
         Assert.Equal(walker.spline.GetPoint(rail.Sample(rail.splineFixed[1], 0.25f)), walker.transform.position);
         Assert.NotEqual(itemStart, item.transform.position);
+        rail.trainAutomatic = true;
+        walker.mode = SplineWalkerWagon.splineWalkerMode.PingPong;
+        walker.goingForward = false;
+        walker.progress = 0.01f;
+        Run();
+        Assert.True(walker.goingForward);
+        Assert.InRange(walker.progress, 0f, 1f);
     }
 
     [Fact]
@@ -57,6 +64,10 @@ public class GameplayTests : GameTest
         Assert.Equal(20f, rail.Sample(table, 0.75f));
         Assert.Equal(30f, rail.Sample(table, 1.5f));
         Assert.Equal(0f, rail.Sample(table, -1f));
+        float[] dense = { 0f, 0.5f, 1f, 1.5f };
+        Assert.Equal(0.3f, rail.SampleFromLenght(dense, 0.6f), 5);
+        Assert.Equal(0f, rail.SampleFromLenght(dense, 0f));
+        Assert.Equal(0.5f, rail.SampleFromLenght(dense, 1f));
         Assert.True(rail.maxLenght[0] > 120f);
     }
 
@@ -101,7 +112,11 @@ public class GameplayTests : GameTest
     [Fact]
     public void A_hit_takes_damage_by_projectile_and_moves_its_own_bar()
     {
-        Gameplay();
+        Menu();
+        Game_Controller.Instance.selected_Level = 2;
+        Engine.LoadScene(Scenes.Missions[0]);
+        Find<RailwaysSplineManager>().slider.gameObject.SetActive(true);
+        Run();
         var wagon = Wagons()[2];
         Hit(wagon, "Cannon_fire_main");
         Hit(wagon, "Cannon_fire_small");
@@ -109,7 +124,7 @@ public class GameplayTests : GameTest
         Hit(wagon, "MachinegunSingleLongSpark");
         Hit(wagon, "wheels");
         Run();
-        Assert.Equal(82, wagon.wagonHealth);
+        Assert.Equal(81.9f, wagon.wagonHealth);
         Assert.Equal(0.82f, Bar("HealthBar-SPLINE_B-0"));
         Assert.Equal(1f, Bar("HealthBar-SPLINE_B-1"));
         Assert.Equal(1f, Bar("HealthBar-SPLINE_A-0"));
@@ -265,6 +280,10 @@ public class GameplayTests : GameTest
         var blue = new Color(0f, 0f, 1f, 1f);
         wagon.SetSubstanceColor(blue);
         Assert.Equal(blue, wagon.trainSubstance.GetProceduralColor("customColor"));
+        wagon.transform.Find("wagon_base").GetComponent<MeshRenderer>().materials = new[] { body[1], body[0] };
+        wagon.setWagonColor(blue);
+        Assert.Equal((Vector4)blue, body[0].GetVector("_Color"));
+        Assert.Equal(new Vector4(), body[1].GetVector("_Color"));
         wagon.SetDamageMaterial();
         Assert.All(wagon.GetComponentsInChildren<Renderer>(), r => Assert.Same(wagon.damMat, r.sharedMaterial));
     }

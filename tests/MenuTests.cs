@@ -16,6 +16,9 @@ public class MenuTests : GameTest
         Find<UIScreens>().BackPressed();
         Assert.True(Active("Screen3"));
         Assert.False(Active("Screen4"));
+        Find<UIScreens>().BackPressed();
+        Find<UIScreens>().BackPressed();
+        Assert.True(Active("Screen0"));
     }
 
     [Fact]

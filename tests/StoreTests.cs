@@ -44,8 +44,9 @@ public class StoreTests : GameTest
         Assert.True(inventory.Consume_Madikit());
         Assert.Equal("3", Text("Medikits"));
         inventory.Consume_Madikit();
-        Assert.False(inventory.Consume_Madikit());
+        Assert.True(inventory.Consume_Madikit());
         Assert.Equal(0, inventory.Get_Madikit());
+        Assert.False(inventory.Consume_Madikit());
     }
 
     [Fact]

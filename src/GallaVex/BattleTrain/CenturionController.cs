@@ -43,7 +43,7 @@ namespace GallaVex.BattleTrain
         #endregion
         #region Publics
         [HideInInspector]
-        public int wagonHealth = 100;
+        public float wagonHealth = 100;
        
         [HideInInspector]
         private int player_health = 100;
@@ -81,14 +81,13 @@ namespace GallaVex.BattleTrain
                   
                     var health = sliders.gameObject.name.Split('-');
                    
-                    if (health[2] == null && health[0] != "HealthBar")
+                    if (health.Length < 3 || health[0] != "HealthBar" || !int.TryParse(health[2], out int secondValue))
                     {
                        
-                        return;
+                        continue;
 
                     }
                     int firstValue = int.Parse(something[2]);
-                    int secondValue = int.Parse(health[2]);
 
                     if (firstValue == secondValue && something[0].Equals(health[1]))
                     {
@@ -141,8 +140,8 @@ namespace GallaVex.BattleTrain
 
             }
 
-            wagonHealth -= Mathf.FloorToInt(damaged);
-            HealthAnim(wagonHealth);
+            wagonHealth -= damaged;
+            HealthAnim(Mathf.CeilToInt(wagonHealth));
 
             if (healthBar!=null)
             {

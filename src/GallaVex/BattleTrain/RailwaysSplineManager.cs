@@ -306,7 +306,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 				// Sanity Check
 				if(railway[a].frequency <= 0 || railway[a].items == null || railway.Length == 0)
 				{
-					return;
+					continue;
 				}
 				
 				// Init..
@@ -647,11 +647,13 @@ public class RailwaysSplineManager: MonoBehaviour {
 			
 			if(Mathf.Abs(t - fArr[i]) <= 0)
 			{
-				val=i;
+				val=i / (float)length;
+				difference = 0;
 			}
 			else
 				if(Mathf.Abs(t - fArr[i]) < difference)
 				{
+				difference = Mathf.Abs(t - fArr[i]);
 				float low = i / (float)length;
 				float high = (i+1) / (float)length;
 				

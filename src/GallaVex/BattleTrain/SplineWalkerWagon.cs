@@ -155,7 +155,8 @@ namespace GallaVex.BattleTrain
                     if (progress < 0f)
                     {
 
-                        progress -= 1f;
+                        progress = -progress;
+                        goingForward = true;
                     }
 
                 }

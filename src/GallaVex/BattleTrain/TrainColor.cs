@@ -99,7 +99,7 @@ public class TrainColor : MonoBehaviour {
 				
 				if(matsW[m].name.Equals(mtlName[0]) || matsW[m].name.Equals(mtlName[1]))
 				{
-					ren.material.SetVector("_Color",col);
+					matsW[m].SetVector("_Color",col);
 				}
 			}
 			
