@@ -26,10 +26,16 @@ public abstract class GameTest
     // The first mission's scene at a level past the first (no information dialog).
     protected static void Gameplay(int level = 2)
     {
+        LoadGameplay(level);
+        Run();
+    }
+
+    // The same scene built but not yet started: its wagons' Start runs with the first frame.
+    protected static void LoadGameplay(int level = 2)
+    {
         Menu();
         Game_Controller.Instance.selected_Level = level;
         Engine.LoadScene(Scenes.Missions[0]);
-        Run();
     }
 
     protected static void Run(float seconds = 0.2f) { Engine.Run(seconds); }

@@ -112,9 +112,7 @@ public class GameplayTests : GameTest
     [Fact]
     public void A_hit_takes_damage_by_projectile_and_moves_its_own_bar()
     {
-        Menu();
-        Game_Controller.Instance.selected_Level = 2;
-        Engine.LoadScene(Scenes.Missions[0]);
+        LoadGameplay();
         Find<RailwaysSplineManager>().slider.gameObject.SetActive(true);
         Run();
         var wagon = Wagons()[2];
@@ -265,9 +263,7 @@ public class GameplayTests : GameTest
     [Fact]
     public void Wagons_are_painted_with_the_rail_colour_and_take_the_damage_material()
     {
-        Menu();
-        Game_Controller.Instance.selected_Level = 2;
-        Engine.LoadScene(Scenes.Missions[0]);
+        LoadGameplay();
         var red = new Color(1f, 0f, 0f, 1f);
         Find<RailwaysSplineManager>().trainColor = red;
         Run();
