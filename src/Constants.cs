@@ -65,7 +65,7 @@ public class Constants : MonoBehaviour
     }
     public bool _Get_Sound_Status()
     {
-        bool sound = PlayerPrefs.GetInt("SoundValue", (int)0) == 0 ? true : false;
+        bool sound = PlayerPrefs.GetInt("SoundValue", 0) == 0 ? true : false;
 
         return sound;
     }
@@ -92,7 +92,7 @@ public class Constants : MonoBehaviour
     }
     public bool _Get_Music_Status()
     {
-        bool music = PlayerPrefs.GetInt("MusicValue", (int)0) == 0 ? true : false;
+        bool music = PlayerPrefs.GetInt("MusicValue", 0) == 0 ? true : false;
        
         return music;
     }

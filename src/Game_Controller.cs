@@ -45,7 +45,7 @@ public class Game_Controller : Singleton<Game_Controller>
 
     private int getAvailableLevels()
     {
-        int availableLevels = PlayerPrefs.GetInt("Mission" + selected_Mission + "Levels", (int)1);
+        int availableLevels = PlayerPrefs.GetInt("Mission" + selected_Mission + "Levels", 1);
         if(availableLevels >= getTotalLevels())
         {
 

@@ -131,7 +131,7 @@ public class Store_Selection_Handler : MonoBehaviour {
             else
                     ref_weapons_Details[b].ref_weapon_image.color = Color.black;
         }
-        ref_weapons_Details[temp_weapon_no - 0].ref_weapon_image.color = Color.gray;
+        ref_weapons_Details[temp_weapon_no].ref_weapon_image.color = Color.gray;
     }
     public void click_Medikit(int medikitno)
     {

@@ -145,7 +145,7 @@ namespace GallaVex.BattleTrain
 
             if (healthBar!=null)
             {
-                HealthSlider((float)wagonHealth / 100);
+                HealthSlider(wagonHealth / 100);
             }
 
            

@@ -147,7 +147,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 			{
 				splines[0]=spl;
 				// we want to have a way to show how many wagon we can have:
-				wagons[0].Copies= Singleton<Game_Controller>.Instance.ref_level_meta.ref_player_copies;;
+				wagons[0].Copies= Singleton<Game_Controller>.Instance.ref_level_meta.ref_player_copies;
 			}
 			else
 				if (spl.name.Equals ("SPLINE_B")) {
@@ -218,7 +218,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 				if(wagons[w].AttachTo.Equals(trainMode.SPLINE_A))
 				{
 					// Will Instanciate as much objects as the copies every rail have
-					Transform tempItm = Instantiate(wagons[w].Wagon) as Transform;
+					Transform tempItm = Instantiate(wagons[w].Wagon);
 					// Will send the color choose though this class to the train
 					tempItm.GetComponent<TrainColor>().trainColor = trainColor;
 					// Set position and orientation for each object
@@ -254,7 +254,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 				else
 				{
 					// Will Instanciate as much objects as the copies every rail have
-					Transform tempItm = Instantiate(wagons[w].Wagon) as Transform;
+					Transform tempItm = Instantiate(wagons[w].Wagon);
 					// Will send the color choose though this class to the train
 					tempItm.GetComponent<TrainColor>().trainColor = trainColor;
 					// Set position and orientation for each object
@@ -335,7 +335,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 					for (int spawn = 0; spawn < items; spawn++) {
 						
 						// Create and name the instances
-						Transform tempItm = Instantiate(railway[a].items) as Transform;
+						Transform tempItm = Instantiate(railway[a].items);
 						
 						float variable = (float)(spawn* ((itemLenght* 0.65) * railway[a].fixedLenght));
 						tempItm.name=railway[a].items.name+"-"+splines[s].name+"-"+items+"-"+(spawn+1);
@@ -370,7 +370,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 					for (int spawn = 0; spawn < railway[a].frequency; spawn++) {
 						
 						// Create and name the instances
-						Transform tempItm = Instantiate(railway[a].items) as Transform;
+						Transform tempItm = Instantiate(railway[a].items);
 						tempItm.name=railway[a].items.name+"-"+splines[s].name+"-"+railway[a].frequency+"-"+(spawn+1);
 						
 						// Some calculations to achieve the spawn items... 
@@ -579,7 +579,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 		arr [ 0 ] = 0;
 
 		// Calculate total lenght by default
-		float totLenght = Sample(fArr,(float)1);
+		float totLenght = Sample(fArr,1.0f);
 
 		// We want to avoid high precission or decimal places, for this we need to 
 		float part = totLenght / arr.Length;

@@ -79,7 +79,7 @@ public class TrainColor : MonoBehaviour {
 			ProceduralMaterial tempMat = rend[a].material as ProceduralMaterial;
 			if(tempMat!=null)
 			{
-				rend[a].sharedMaterial=trainSubstance as Material;
+				rend[a].sharedMaterial=trainSubstance;
 			}
 		}
 		

@@ -10,7 +10,7 @@ namespace GallaVex.BattleTrain
 
         public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
-            animator.SetFloat("cycleOffset", Random.Range(0f, max)); ;
+            animator.SetFloat("cycleOffset", Random.Range(0f, max));
 
         }
 
