@@ -73,23 +73,23 @@ namespace GallaVex.BattleTrain
             shake = Camera.main.GetComponent<CameraShake>();
             ps = GetComponentsInChildren<ParticleShooter>();
             healthBarObj = FindObjectsOfType<Slider>();
-            var something = gameObject.transform.name.Split('-');
+            var nameParts = gameObject.transform.name.Split('-');
             if (healthBarObj.Length > 3)
             {
                 foreach (Slider sliders in healthBarObj)
                 {
                   
-                    var health = sliders.gameObject.name.Split('-');
+                    var barNameParts = sliders.gameObject.name.Split('-');
                    
-                    if (health.Length < 3 || health[0] != "HealthBar" || !int.TryParse(health[2], out int secondValue))
+                    if (barNameParts.Length < 3 || barNameParts[0] != "HealthBar" || !int.TryParse(barNameParts[2], out int barNumber))
                     {
                        
                         continue;
 
                     }
-                    int firstValue = int.Parse(something[2]);
+                    int wagonNumber = int.Parse(nameParts[2]);
 
-                    if (firstValue == secondValue && something[0].Equals(health[1]))
+                    if (wagonNumber == barNumber && nameParts[0].Equals(barNameParts[1]))
                     {
                         healthBar = sliders;
                        

@@ -337,11 +337,11 @@ public class RailwaysSplineManager: MonoBehaviour {
 						// Create and name the instances
 						Transform tempItm = Instantiate(railway[a].items);
 						
-						float variable = (float)(spawn* ((itemLenght* 0.65) * railway[a].fixedLenght));
+						float tLenghtD = (float)(spawn* ((itemLenght* 0.65) * railway[a].fixedLenght));
 						tempItm.name=railway[a].items.name+"-"+splines[s].name+"-"+items+"-"+(spawn+1);
 						
 						// Calculates the points between the segments
-						float tFromD = SampleFromLenght(splineLenghts[ s ], variable);
+						float tFromD = SampleFromLenght(splineLenghts[ s ], tLenghtD);
 						
 						Vector3 tValD= splines[ s ].GetPoint( tFromD );
 

@@ -30,17 +30,17 @@ namespace GallaVex.BattleTrain
         {
             splineObj = FindObjectsOfType<BezierSpline>();
             rail = FindObjectOfType<RailwaysSplineManager>();
-            var something = gameObject.transform.name.Split('-');
+            var nameParts = gameObject.transform.name.Split('-');
 
-            float x = int.Parse(something[3]);
-            float z = int.Parse(something[2]);
+            float itemNumber = int.Parse(nameParts[3]);
+            float itemCount = int.Parse(nameParts[2]);
 
-            offsetCross = (x) / (z);
+            offsetCross = itemNumber / itemCount;
 
             foreach (BezierSpline splines in splineObj)
             {
 
-                if (something[1].Equals(splines.gameObject.name))
+                if (nameParts[1].Equals(splines.gameObject.name))
                 {
                     spline = splines;
                     switch (spline.gameObject.name)

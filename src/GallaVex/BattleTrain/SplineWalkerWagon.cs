@@ -20,7 +20,7 @@ namespace GallaVex.BattleTrain
         [HideInInspector]
         private RailwaysSplineManager rail;
         [HideInInspector]
-        private string[] something;
+        private string[] nameParts;
         [HideInInspector]
         private float offsetWagon;
         [HideInInspector]
@@ -36,13 +36,13 @@ namespace GallaVex.BattleTrain
 
             rail = FindObjectOfType<RailwaysSplineManager>();
             splineObj = FindObjectsOfType<BezierSpline>();
-            something = gameObject.transform.name.Split('-');
+            nameParts = gameObject.transform.name.Split('-');
 
 
             foreach (BezierSpline splines in splineObj)
             {
 
-                if (something[0].Equals(splines.gameObject.name))
+                if (nameParts[0].Equals(splines.gameObject.name))
                 {
                     spline = splines;
                     switch (spline.gameObject.name)
@@ -59,9 +59,9 @@ namespace GallaVex.BattleTrain
             }
 
             float test = 0f;
-           if(float.TryParse(something[1], out test))
+           if(float.TryParse(nameParts[1], out test))
             {
-                offsetWagon = float.Parse(something[1]);
+                offsetWagon = float.Parse(nameParts[1]);
 
             }
             else
@@ -80,16 +80,16 @@ namespace GallaVex.BattleTrain
             if (operative)
             {
 
-                float Postion = 0;
+                float trainPosition = 0;
 
                 var name = spline.gameObject.name;
                 if (name.Equals("SPLINE_A"))
                 {
-                    Postion = rail.trainPositionA;
+                    trainPosition = rail.trainPositionA;
                 }
                 else if (name.Equals("SPLINE_B"))
                 {
-                    Postion = rail.trainPositionB;
+                    trainPosition = rail.trainPositionB;
                 }
                 if (goingForward)
                 {
@@ -99,7 +99,7 @@ namespace GallaVex.BattleTrain
                     }
                     else
                     {
-                        progress = Postion + offsetWagon;
+                        progress = trainPosition + offsetWagon;
 
                     }
                     if (progress > 1f)
@@ -133,7 +133,7 @@ namespace GallaVex.BattleTrain
                     }
                     else
                     {
-                        progress = Postion + offsetWagon;
+                        progress = trainPosition + offsetWagon;
 
                     }
                     if (progress > 1f)
