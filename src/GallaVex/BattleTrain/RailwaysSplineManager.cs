@@ -458,8 +458,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 			InteractiveMode(!interactiveMode);	
 
 			// Lerp provides a smoth transition between certain values, useful for ojects such lights or particle systems
-			float newTrainA=trainPositionA;
-			trainPositionA =Mathf.Lerp(newTrainA,slider.value ,Time.deltaTime);
+			trainPositionA =Mathf.Lerp(trainPositionA,slider.value ,Time.deltaTime);
 		}
 
 
@@ -702,8 +701,7 @@ public class RailwaysSplineManager: MonoBehaviour {
 	
 	// a lerp modification for the player to accompany the constant attack type
 	public void setTrainProgress(float p){
-		float newTrainA=trainPositionA;
-		trainPositionA =Mathf.Lerp(newTrainA,p,Time.deltaTime);
+		trainPositionA =Mathf.Lerp(trainPositionA,p,Time.deltaTime);
 	}
 
 	public void setTrainProgressEnemy(float e){
